@@ -172,7 +172,7 @@ public class ClientMain : MonoBehaviour{
 				return "ja";
 			case SystemLanguage.Chinese:
 				return "zh-Hans";
-			case SystemLanguage.Dutch:
+			case SystemLanguage.German:
 				return "de";
 			case SystemLanguage.Korean:
 				return "ko";
@@ -372,12 +372,15 @@ public class ClientMain : MonoBehaviour{
 	//-- デバック
 	//------------------------------------------------------
 	public static void DebugMsg (object strMsg){
+		if( DISPLAY_LOG ) Debug.Log( strMsg );
 	}
 	
 	public static void WarningMsg(object strMsg){
+		if( DISPLAY_LOG ) Debug.LogWarning( strMsg );
 	}
 	
 	public static void ErrorMsg(object strMsg){
+		if( DISPLAY_LOG ) Debug.LogError( strMsg );
 	}
 	
 	public static void Break (){

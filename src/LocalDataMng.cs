@@ -1,0 +1,3 @@
+public class LocalDataMng {
+	public static bool m_bFirstUser = false;
+}

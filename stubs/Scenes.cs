@@ -1,0 +1,21 @@
+// Stand-ins for the client's scenes, whose screens this source holds nothing of.
+public class SceneInit( ESceneID e ) : SceneRoot( e ){}
+public class SceneLogo( ESceneID e ) : SceneRoot( e ){}
+public class SceneHome( ESceneID e ) : SceneRoot( e ){}
+public class SceneMatchPlay( ESceneID e ) : SceneRoot( e ){}
+public class SceneGarage( ESceneID e ) : SceneRoot( e ){}
+public class SceneWait( ESceneID e ) : SceneRoot( e ){}
+public class SceneReady( ESceneID e ) : SceneRoot( e ){}
+public class SceneLoading( ESceneID e ) : SceneRoot( e ){}
+public class SceneGame( ESceneID e ) : SceneRoot( e ){}
+public class SceneResult( ESceneID e ) : SceneRoot( e ){}
+public class SceneShop( ESceneID e ) : SceneRoot( e ){}
+public class SceneCareer( ESceneID e ) : SceneRoot( e ){}
+public class SceneNewUser( ESceneID e ) : SceneRoot( e ){}
+public class SceneQuickRace( ESceneID e ) : SceneRoot( e ){}
+public class SceneTimeAttack( ESceneID e ) : SceneRoot( e ){}
+public class SceneAchivement( ESceneID e ) : SceneRoot( e ){}
+public class SceneOption( ESceneID e ) : SceneRoot( e ){}
+public class SceneProfile( ESceneID e ) : SceneRoot( e ){}
+public class SceneProRace( ESceneID e ) : SceneRoot( e ){}
+public class ScenePremium( ESceneID e ) : SceneRoot( e ){}

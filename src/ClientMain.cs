@@ -198,7 +198,7 @@ public class ClientMain : MonoBehaviour{
 			int GetLocaleMethodID = JNI.GetMethodID (adMobActivityClass, "GetLocale", "()Ljava/lang/String;");
 			if (JNI.IsInstanceOf (currentActivity, adMobActivityClass) != 0) {
 				//native側からのロケール取得
-				IntPtr value = (IntPtr)JNI.CallObjectMethod (currentActivity, GetLocaleMethodID);
+				IntPtr value = JNI.CallObjectMethod (currentActivity, GetLocaleMethodID);
 				IntPtr strptr = JNI.GetStringUTFChars (value, 0);
 				string locale = Marshal.PtrToStringAnsi (strptr);
 				// The managed string is copied out before the UTF chars are released, so the

@@ -14,7 +14,7 @@ public static class MngGUI {
 	}
 
 	public static void MessageBox( string strText ){
-		MessageBox( strText, (dele)null );
+		MessageBox( strText, null );
 	}
 
 	// No button: the box closes itself after fTime seconds of game time.
